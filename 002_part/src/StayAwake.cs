@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class StayAwake : MonoBehaviour
+{
+    public StayAwake() { }
+    public virtual void Start()
+    {
+        // Keeps the device screen from dimming or locking while the game runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
+    }
+    public virtual void Update()
+    {
+    }
+    public virtual void Main()
+    {
+    }
+}

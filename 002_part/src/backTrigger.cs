@@ -1,0 +1,27 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class backTrigger : MonoBehaviour
+{
+    public backTrigger() { }
+    public virtual void Start()
+    {
+    }
+    public virtual void Update()
+    {
+    }
+    public virtual void OnTriggerEnter(UnityEngine.Collider other)
+    {
+        // Tells enemy racers that enter this trigger to stop. Other tags are ignored.
+        if (RuntimeServices.EqualityOperator(other.GetComponent<Collider>().tag, "Enemy"))
+        {
+            other.SendMessage("StopNow");
+        }
+    }
+    public virtual void Main()
+    {
+    }
+}
