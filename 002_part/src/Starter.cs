@@ -63,7 +63,7 @@ public class Starter : MonoBehaviour
             this.Enemy[j].SendMessage("EnableControls");
         }
         this.Player.SendMessage("EnableControls");
-        this.Player.GetComponent<player_pos_gui>().enabled = true;
+        this.Player.GetComponent<myPosition>().enabled = true;
         this.UITimer.StartNow();
         // Destroys this object, which also stops its coroutines.
         UnityEngine.Object.Destroy(this.gameObject);
