@@ -24,9 +24,9 @@ public class TrackLocked : MonoBehaviour
     {
         if (this.locked)
         {
-            // Credits must be strictly greater than the price; an equal balance does not buy the
-            // track.
-            if (this.TotalCredits > this.TrackPrice)
+            this.TotalCredits = PlayerPrefs.GetInt("Credits");
+            // Credits must be at least the price; an equal balance buys the track and leaves 0.
+            if (this.TotalCredits >= this.TrackPrice)
             {
                 PlayerPrefs.SetString(this.TrackName, "Unlocked");
                 int AmounSubt = this.TotalCredits - this.TrackPrice;

@@ -336,9 +336,9 @@ public class myPosition : MonoBehaviour {
 		}
 		if(PlayerPrefs.HasKey("MyScore")){
 			int tempScore = PlayerPrefs.GetInt("MyScore");
-			// The time is submitted and stored only when it is equal to or larger than the stored
-			// one.
-			if(tempScore <= TimeMiliSec){
+			// A lower time is better: it is submitted and stored when it is lower than or equal to
+			// the stored one.
+			if(TimeMiliSec <= tempScore){
 				PlayService.SendMessage("SubmitScores",TimeMiliSec);
 				PlayerPrefs.SetInt("MyScore",TimeMiliSec);
 			}

@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// The loading level's script: loads the level saved under "NextLevel".
+/// </summary>
+[Serializable]
+public class Loading : MonoBehaviour
+{
+    public Loading() { }
+    public virtual void Start()
+    {
+        Application.LoadLevel(PlayerPrefs.GetString("NextLevel"));
+    }
+}
