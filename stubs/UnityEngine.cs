@@ -334,6 +334,7 @@ namespace UnityEngine
             Time.time = 0f;
             Time.timeScale = 1f;
             AudioListener.pause = false;
+            Screen.sleepTimeout = 0;
         }
 
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
