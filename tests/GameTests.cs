@@ -274,11 +274,11 @@ public class GameTests
         Load("Track1");
         Get<myPosition>("Player").enabled = true;
         Run(0.125f);
-        Get<AI_Bike>("MotoEnemy_A").myWayPoint = 6;
         Get<AI_Bike>("MotoEnemy_B").myWayPoint = 4;
-        Get<AI_Bike>("MotoEnemy_C").myWayPoint = 2;
-        foreach ((int waypoints, int position) in new[] { (9, 1), (5, 2), (3, 3), (1, 4) })
+        foreach ((int a, int c, int waypoints, int position) in new[] { (6, 2, 9, 1), (6, 2, 5, 2), (6, 2, 3, 3), (6, 2, 1, 4), (2, 6, 5, 2), (2, 6, 3, 3) })
         {
+            Get<AI_Bike>("MotoEnemy_A").myWayPoint = a;
+            Get<AI_Bike>("MotoEnemy_C").myWayPoint = c;
             Get<MotoBike_01>("Player").myWayPoint = waypoints;
             Run(0.125f);
             Assert.Equal(position, Get<myPosition>("Player").Position);

@@ -123,9 +123,11 @@ public class myPosition : MonoBehaviour {
 		if(myLap < 5){
 		// The tests run in this order and a later match overwrites an earlier one; when no test
 		// matches, Position keeps its previous value.
-		if(myBikeDist > Bike3Dist  && Bike3Dist < Bike2Dist)
+		// Ahead of at least one rider is third, of at least two second, whatever order the riders
+		// are in.
+		if(myBikeDist > Bike1Dist || myBikeDist > Bike2Dist || myBikeDist > Bike3Dist)
 			Position = 3;
-		if(myBikeDist > Bike2Dist && Bike2Dist > Bike3Dist)
+		if(myBikeDist > Bike2Dist && (myBikeDist > Bike1Dist || myBikeDist > Bike3Dist) || myBikeDist > Bike1Dist && myBikeDist > Bike3Dist)
 			Position = 2;
 		if(myBikeDist > Bike1Dist)
 			if( myBikeDist > Bike2Dist)
