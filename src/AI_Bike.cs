@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// An enemy rider. Stands still until EnableControls, then rides from waypoint to waypoint;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// On the main camera, which gets "Click" from every button: plays the camera's click sound.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// The race clock on the race UI. It counts scaled time from StartNow, so a pause stops it.

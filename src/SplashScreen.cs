@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// The splash screen is laid out in a 1280x800 design space and leaves for "Menu" on any tap or

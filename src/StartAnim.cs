@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class StartAnim : MonoBehaviour
@@ -8,7 +7,7 @@ public class StartAnim : MonoBehaviour
     public StartAnim() { }
     public virtual void Start()
     {
-        this.StartCoroutine_Auto(this.PlayAnim());
+        this.StartCoroutine(this.PlayAnim());
     }
     public virtual void Update()
     {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Runs the intro camera animation, then a countdown, and then hands control to the racers.
@@ -21,7 +20,7 @@ public class Starter : MonoBehaviour
     public Starter() { this.CamAnim = string.Empty; }
     public virtual void Start()
     {
-        this.StartCoroutine_Auto(this.StartAnim());
+        this.StartCoroutine(this.StartAnim());
     }
     /// <summary>
     /// Switches to the follow camera and disables this camera.
@@ -75,7 +74,7 @@ public class Starter : MonoBehaviour
         // Waits for the full length of the CamAnim clip; that clip name must exist on this
         // object's Animation.
         yield return new UnityEngine.WaitForSeconds(this.GetComponent<Animation>()[this.CamAnim].length);
-        this.StartCoroutine_Auto(this.StartRace());
+        this.StartCoroutine(this.StartRace());
     }
     public virtual void Main()
     {

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 /// <summary>
 /// Draws one track card with its prizes and an unlock state that is stored in PlayerPrefs under
@@ -53,7 +51,7 @@ public class TrackGUI : MonoBehaviour
     {
         this.PlayService = GameObject.Find("PlayServices").gameObject;
         // Track1 is always unlocked.
-        if (RuntimeServices.EqualityOperator(this.TrackName, "Track1"))
+        if (this.TrackName == "Track1")
         {
             PlayerPrefs.SetString(this.TrackName, "Unlocked");
         }
@@ -75,7 +73,7 @@ public class TrackGUI : MonoBehaviour
             this.locked = true;
             this.show = true;
         }
-        else if (RuntimeServices.EqualityOperator(PlayerPrefs.GetString(this.TrackName), "Locked"))
+        else if (PlayerPrefs.GetString(this.TrackName) == "Locked")
         {
             this.locked = true;
             this.show = true;
@@ -84,7 +82,7 @@ public class TrackGUI : MonoBehaviour
         {
             // locked and show always change together here. Any other stored value keeps the
             // serialized values.
-            if (RuntimeServices.EqualityOperator(PlayerPrefs.GetString(this.TrackName), "Unlocked"))
+            if (PlayerPrefs.GetString(this.TrackName) == "Unlocked")
             {
                 this.locked = false;
                 this.show = false;

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class TriggerSpeed : MonoBehaviour
@@ -16,7 +14,7 @@ public class TriggerSpeed : MonoBehaviour
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
         // Only colliders tagged "Enemy" react.
-        if (!RuntimeServices.EqualityOperator(other.GetComponent<Collider>().tag, "Enemy"))
+        if (other.GetComponent<Collider>().tag != "Enemy")
             return;
         // The receiver needs Turn and Speed methods; SendMessage logs an error when no method
         // receives the message.

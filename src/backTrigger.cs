@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class backTrigger : MonoBehaviour
@@ -16,7 +14,7 @@ public class backTrigger : MonoBehaviour
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
         // Tells enemy racers that enter this trigger to stop. Other tags are ignored.
-        if (RuntimeServices.EqualityOperator(other.GetComponent<Collider>().tag, "Enemy"))
+        if (other.GetComponent<Collider>().tag == "Enemy")
         {
             other.SendMessage("StopNow");
         }

@@ -72,7 +72,6 @@ namespace UnityEngine
     {
         internal bool started;
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StartCoroutine_Auto(IEnumerator routine) => Engine.StartCoroutine(this, routine);
     }
 
     public class Transform : Component
