@@ -35,14 +35,13 @@ public class Starter : MonoBehaviour
         this.countDown = this.countMax;
         // Counts from countMax down to 0 inclusive, so LabelsObjs needs countMax+1 entries. For
         // example, countMax 3 shows labels 3, 2, 1, 0 for one second each.
-        for (; this.countDown > -1; )
+        while (this.countDown > -1)
         {
             // The race UI appears together with label 1, one step before the end.
             if (this.countDown == 1)
             {
                 this.LabelsObjs[this.countDown].SetActive(true);
-                int i = 0;
-                for (; i < ((System.Array)this.UIContents).Length; i++)
+                for (int i = 0; i < this.UIContents.Length; i++)
                 {
                     this.UIContents[i].SetActive(true);
                 }
@@ -56,8 +55,7 @@ public class Starter : MonoBehaviour
             this.countDown--;
         }
         // Controls are enabled only after the countdown has finished.
-        int j = 0;
-        for (; j < ((System.Array)this.Enemy).Length; j++)
+        for (int j = 0; j < this.Enemy.Length; j++)
         {
             this.Enemy[j].SendMessage("EnableControls");
         }

@@ -49,7 +49,7 @@ public class TrackGUI : MonoBehaviour
     }
     public virtual void Start()
     {
-        this.PlayService = GameObject.Find("PlayServices").gameObject;
+        this.PlayService = GameObject.Find("PlayServices");
         // Track1 is always unlocked.
         if (this.TrackName == "Track1")
         {
@@ -94,8 +94,8 @@ public class TrackGUI : MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        float resX = (float)Screen.width / this.native_width;
-        float resY = (float)Screen.height / this.native_height;
+        float resX = Screen.width / this.native_width;
+        float resY = Screen.height / this.native_height;
         GUI.matrix = UnityEngine.Matrix4x4.TRS(new UnityEngine.Vector3(0f, 0f, 0f), UnityEngine.Quaternion.identity, new UnityEngine.Vector3(resX, resY, 1f));
         GUI.DrawTexture(this.TrackR, this.Track, UnityEngine.ScaleMode.ScaleToFit, true, 0f);
         GUI.DrawTexture(this.PrizeR, this.PrizeTex, UnityEngine.ScaleMode.ScaleToFit, true, 0f);

@@ -28,10 +28,9 @@ public class TrackLocked : MonoBehaviour
             if (this.TotalCredits >= this.TrackPrice)
             {
                 PlayerPrefs.SetString(this.TrackName, "Unlocked");
-                int AmounSubt = this.TotalCredits - this.TrackPrice;
                 // The new balance is saved before CreditManager is asked to refresh, so it reads
                 // the reduced amount.
-                PlayerPrefs.SetInt("Credits", AmounSubt);
+                PlayerPrefs.SetInt("Credits", this.TotalCredits - this.TrackPrice);
                 this.locked = false;
                 this.creditManager.GetComponent<CreditManager>().UpdateCredits();
                 this.locked = false;

@@ -23,13 +23,13 @@ public class TrackManager : MonoBehaviour
     {
         this.TrackInUse[this.TrackToSelect].SetActive(false);
         // Stepping forward from the last track wraps to index 0.
-        if (this.TrackToSelect < ((System.Array)this.TrackInUse).Length - 1)
+        if (this.TrackToSelect < this.TrackInUse.Length - 1)
         {
             this.TrackToSelect++;
         }
         else
         {
-            if (this.TrackToSelect == ((System.Array)this.TrackInUse).Length - 1)
+            if (this.TrackToSelect == this.TrackInUse.Length - 1)
             {
                 this.TrackToSelect = 0;
             }
@@ -48,7 +48,7 @@ public class TrackManager : MonoBehaviour
         {
             if (this.TrackToSelect == 0)
             {
-                this.TrackToSelect = ((System.Array)this.TrackInUse).Length - 1;
+                this.TrackToSelect = this.TrackInUse.Length - 1;
             }
         }
         this.TrackInUse[this.TrackToSelect].SetActive(true);

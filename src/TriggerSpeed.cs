@@ -14,7 +14,7 @@ public class TriggerSpeed : MonoBehaviour
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
         // Only colliders tagged "Enemy" react.
-        if (other.GetComponent<Collider>().tag != "Enemy")
+        if (other.tag != "Enemy")
             return;
         // The receiver needs Turn and Speed methods; SendMessage logs an error when no method
         // receives the message.

@@ -14,7 +14,7 @@ public class backTrigger : MonoBehaviour
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
         // Tells enemy racers that enter this trigger to stop. Other tags are ignored.
-        if (other.GetComponent<Collider>().tag == "Enemy")
+        if (other.tag == "Enemy")
         {
             other.SendMessage("StopNow");
         }

@@ -29,7 +29,6 @@ namespace UnityEngine
             Engine.Objects.Add(this);
             this.AddComponent<Transform>();
         }
-        public GameObject gameObject => this;
         public Transform transform => this.GetComponent<Transform>();
         public void SetActive(bool value) => this.activeSelf = value;
         public T AddComponent<T>() where T : Component, new()
